@@ -1,0 +1,78 @@
+using System;
+using Microsoft.FSharp.Math;
+using Microsoft.FSharp.Linq;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Text;
+using Microsoft.FSharp.NativeInterop;
+using Microsoft.FSharp.Control;
+using System.Numerics;
+
+
+namespace LAPACK
+{
+    // Sealed static classes in .NET only contain static public definitions, which map to public static definitions in languages such as C# and F#.
+    // This provides a convenient way to place functions that have no logical attachment to a particular object.
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class ClsLapack
+    {
+        // #07 C?, CxA2, CxA2 -> CxA2 (generate/ do not modify parameter), wrapper/C# supported (do not modify)
+        // DGEMM computes one of the matrix-matrix operations:C := alpha*op( A )*op( B ) + beta*C,
+        public static double[,] clsDGEMM(double[,] A, double[,] B)
+        {
+            double[,] C =(double[,]) Array2DModule.ZeroCreate<double>(Array2DModule.Length1(A),Array2DModule.Length2(B));
+            double alpha = 1.0;
+            double beta = 0.0;
+
+            double[,] aNet =  A;
+            double[,] bNet =  B;
+            double[,] cNet = C;
+
+            // interop step
+            Tuple<PinnedArray2<double>, PinnedArray2<double>, PinnedArray2<double>> workingA2A2A2 = NativeUtilities.pinA2A2A2(aNet, bNet, cNet);
+
+            try
+            {
+                dgemm.DGEMM_C(alpha, workingA2A2A2.Item1.NativeArray, workingA2A2A2.Item2.NativeArray, beta, workingA2A2A2.Item3.NativeArray);
+            }
+            finally
+            {
+
+                NativeUtilities.freeMMM(workingA2A2A2.Item1, workingA2A2A2.Item2, workingA2A2A2.Item3);
+            }
+
+            return C;
+        }
+
+
+        // #09 C?, CxA2, CxA1 -> CxA1 (generate/ do not modify parameter), wrapper/C# supported (do not modify)
+        // DGEMV  performs one of the matrix-vector operations: y := alpha*A*x + beta*y or y := alpha*A**T*x + beta*y,
+        public static double[] clsDGEMV(double[,] A, double[] B)
+        {
+            double[,] aNet =  A;
+            double[] bNet =  B;
+            double[] cNet =  (double[]) ArrayModule.ZeroCreate<double>(Array2DModule.Length1(A));
+            double alpha = 1.0;
+            double beta = 0;
+
+            // interop step
+            Tuple<PinnedArray2<double>, PinnedArray<double>, PinnedArray<double>> workingA2AA = NativeUtilities.pinA2AA(aNet,bNet,cNet);
+
+            try
+            {
+                dgemv.DGEMV_C(alpha, workingA2AA.Item1.NativeArray, workingA2AA.Item2.NativeArray, beta, workingA2AA.Item3.NativeArray);
+            }
+            finally
+            {
+
+                NativeUtilities.freeA2AA(workingA2AA.Item1, workingA2AA.Item2, workingA2AA.Item3);
+            }
+
+            return cNet;
+
+        }
+
+
+    }
+
+}
