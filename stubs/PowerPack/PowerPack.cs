@@ -21,9 +21,6 @@ namespace Microsoft.FSharp.Math
 
         // Number of columns.
         public int NumCols => Values.GetLength(1);
-
-        // Element at row i, column j.
-        public T this[int i, int j] { get => Values[i, j]; set => Values[i, j] = value; }
     }
 
     // A vector backed by a T[].
@@ -37,9 +34,6 @@ namespace Microsoft.FSharp.Math
         {
             Values = values;
         }
-
-        // Element i.
-        public T this[int i] { get => Values[i]; set => Values[i] = value; }
     }
 
     public static class MatrixModule
