@@ -16,7 +16,6 @@ namespace LAPACK
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class ClsLapack
     {
-        // #07 C?, CxA2, CxA2 -> CxA2 (generate/ do not modify parameter), wrapper/C# supported (do not modify)
         // DGEMM computes one of the matrix-matrix operations:C := alpha*op( A )*op( B ) + beta*C,
         public static double[,] clsDGEMM(double[,] A, double[,] B)
         {
@@ -45,7 +44,6 @@ namespace LAPACK
         }
 
 
-        // #09 C?, CxA2, CxA1 -> CxA1 (generate/ do not modify parameter), wrapper/C# supported (do not modify)
         // DGEMV  performs one of the matrix-vector operations: y := alpha*A*x + beta*y or y := alpha*A**T*x + beta*y,
         public static double[] clsDGEMV(double[,] A, double[] B)
         {

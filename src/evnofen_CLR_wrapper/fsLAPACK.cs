@@ -15,7 +15,6 @@ namespace LAPACK
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class fsLapack
     {
-        // #07 F#, MxN Matrix, NxP Matrix --> MxP Matrix, (fsonly tested, do not modify)
         // DGEMM  performs one of the matrix-matrix operations, op( x ) denotes op ( X ) = X or op( X ) = X'
         // alpha * A * B + beta * C  (updates C, and returns.)
         public static Matrix<double> fsDGEMM(Matrix<double> A, Matrix<double> B)
@@ -43,7 +42,6 @@ namespace LAPACK
 
         }
 
-        // #09 F#, MxN Matrix, Nx1 Col Vector --> Mx1 Col Vector (fsonly tested, do not modify)
         // performs one of the matrix-vector operations:  y := alpha*A*x + beta*y,   or   y := alpha*A'*x + beta*y,
         // A * v
         public static Vector<double> fsDGEMV(Microsoft.FSharp.Math.Matrix<double> A, Microsoft.FSharp.Math.Vector<double> v)
