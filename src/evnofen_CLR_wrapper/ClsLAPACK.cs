@@ -19,7 +19,7 @@ namespace LAPACK
         // DGEMM computes one of the matrix-matrix operations:C := alpha*op( A )*op( B ) + beta*C,
         public static double[,] clsDGEMM(double[,] A, double[,] B)
         {
-            double[,] C =(double[,]) Array2DModule.ZeroCreate<double>(Array2DModule.Length1(A),Array2DModule.Length2(B));
+            double[,] C = Array2DModule.ZeroCreate<double>(Array2DModule.Length1(A),Array2DModule.Length2(B));
             double alpha = 1.0;
             double beta = 0.0;
 
@@ -49,7 +49,7 @@ namespace LAPACK
         {
             double[,] aNet =  A;
             double[] bNet =  B;
-            double[] cNet =  (double[]) ArrayModule.ZeroCreate<double>(Array2DModule.Length1(A));
+            double[] cNet =  ArrayModule.ZeroCreate<double>(Array2DModule.Length1(A));
             double alpha = 1.0;
             double beta = 0;
 
