@@ -23,12 +23,8 @@ namespace LAPACK
             double alpha = 1.0;
             double beta = 0.0;
 
-            double[,] aNet =  A;
-            double[,] bNet =  B;
-            double[,] cNet = C;
-
             // interop step
-            Tuple<PinnedArray2<double>, PinnedArray2<double>, PinnedArray2<double>> workingA2A2A2 = NativeUtilities.pinA2A2A2(aNet, bNet, cNet);
+            Tuple<PinnedArray2<double>, PinnedArray2<double>, PinnedArray2<double>> workingA2A2A2 = NativeUtilities.pinA2A2A2(A, B, C);
 
             try
             {
@@ -47,14 +43,12 @@ namespace LAPACK
         // DGEMV  performs one of the matrix-vector operations: y := alpha*A*x + beta*y or y := alpha*A**T*x + beta*y,
         public static double[] clsDGEMV(double[,] A, double[] B)
         {
-            double[,] aNet =  A;
-            double[] bNet =  B;
             double[] cNet =  ArrayModule.ZeroCreate<double>(Array2DModule.Length1(A));
             double alpha = 1.0;
             double beta = 0;
 
             // interop step
-            Tuple<PinnedArray2<double>, PinnedArray<double>, PinnedArray<double>> workingA2AA = NativeUtilities.pinA2AA(aNet,bNet,cNet);
+            Tuple<PinnedArray2<double>, PinnedArray<double>, PinnedArray<double>> workingA2AA = NativeUtilities.pinA2AA(A,B,cNet);
 
             try
             {
