@@ -41,14 +41,14 @@ namespace LAPACK
 
 
         // DGEMV  performs one of the matrix-vector operations: y := alpha*A*x + beta*y or y := alpha*A**T*x + beta*y,
-        public static double[] clsDGEMV(double[,] A, double[] B)
+        public static double[] clsDGEMV(double[,] A, double[] x)
         {
             double[] cNet =  ArrayModule.ZeroCreate<double>(Array2DModule.Length1(A));
             double alpha = 1.0;
             double beta = 0;
 
             // interop step
-            Tuple<PinnedArray2<double>, PinnedArray<double>, PinnedArray<double>> workingA2AA = NativeUtilities.pinA2AA(A,B,cNet);
+            Tuple<PinnedArray2<double>, PinnedArray<double>, PinnedArray<double>> workingA2AA = NativeUtilities.pinA2AA(A,x,cNet);
 
             try
             {
